@@ -35,14 +35,14 @@ namespace SharedClient
             builder.AddAttribute(1, "Width", "300px");
             builder.AddAttribute(2, "ChildContent", (RenderFragment)(paperBuilder =>
             {
-                paperBuilder.OpenComponent<MudList>(3);
+                paperBuilder.OpenComponent<MudList<string>>(3);
                 paperBuilder.AddAttribute(4, "ChildContent", (RenderFragment)(listBuilder =>
                 {
                     // The first render runs before the awaited fetch in OnInitializedAsync
                     // completes, so this loop must tolerate the empty list set there.
                     foreach (var item in MYTrimesterList)
                     {
-                        listBuilder.OpenComponent<MudListItem>(5);
+                        listBuilder.OpenComponent<MudListItem<string>>(5);
                         // The foreach variable is a fresh copy on each pass, so each click handler
                         // keeps its own item's id.
                         listBuilder.AddAttribute(6, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => ListTapped(item.id)));
@@ -90,15 +90,16 @@ namespace SharedClient
             // list, not null.
             MYTrimesterList = new List<TrimesterResponseModel>();
             // Replaces the placeholder list, and Blazor re-renders once this task completes.
-            MYTrimesterList = await apiServices.Get<List<TrimesterResponseModel>>(AppConstants.BaseTrimester);
+            MYTrimesterList = await apiServices.Get<List<TrimesterResponseModel>>(AppConstants.BaseTrimester + AppConstants.SelectedYear.ToString()) ?? new List<TrimesterResponseModel>();
         }
 
         /// <summary>
-        /// The selected id is not forwarded, so every term leads to the same subject route.
+        /// Stores the chosen term, which the subject and notes pages read, then opens its subjects.
         /// </summary>
         private async void ListTapped(int selectedId)
         {
-            UriHelper.NavigateTo("/subject");
+            AppConstants.SelectedTrimester = selectedId;
+            UriHelper.NavigateTo("/Subject/" + selectedId);
         }
     }
 }

@@ -43,14 +43,14 @@ namespace SharedClient
             builder.AddAttribute(3, "Width", "300px");
             builder.AddAttribute(4, "ChildContent", (RenderFragment)(paperBuilder =>
             {
-                paperBuilder.OpenComponent<MudList>(5);
+                paperBuilder.OpenComponent<MudList<string>>(5);
                 paperBuilder.AddAttribute(6, "ChildContent", (RenderFragment)(listBuilder =>
                 {
                     // This can run before the fetch finishes, so it relies on MYYearsList being
                     // non-null from OnInitializedAsync.
                     foreach (var item in MYYearsList)
                     {
-                        listBuilder.OpenComponent<MudListItem>(7);
+                        listBuilder.OpenComponent<MudListItem<string>>(7);
                         // Each iteration captures its own item, so the lambda passes the id of the
                         // card that was clicked.
                         listBuilder.AddAttribute(8, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => ListTapped(item.id)));
@@ -118,7 +118,7 @@ namespace SharedClient
             // The empty list covers the render that Blazor does while the await below is pending.
             MYYearsList = new List<YearsResponseModel>();           
             // When this completes, the framework renders again with the fetched years.
-            MYYearsList = await apiServices.Get<List<YearsResponseModel>>(AppConstants.BaseYear);
+            MYYearsList = await apiServices.Get<List<YearsResponseModel>>(AppConstants.BaseYear) ?? new List<YearsResponseModel>();
         }
 
         public async Task FindResponsiveness()

@@ -33,7 +33,7 @@ namespace SharedClient.Pages
         /// </summary>
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            builder.OpenComponent<MudChip>(0);
+            builder.OpenComponent<MudChip<string>>(0);
             builder.AddAttribute(1, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M20 11H7.83l5.59-5.59L12 4l-8 8 8 8 1.41-1.41L7.83 13H20v-2z\"/>");
             builder.AddAttribute(2, "IconColor", Color.Dark);
             // The back chip ignores the route and rebuilds the subject URL from the stored term.
@@ -45,14 +45,14 @@ namespace SharedClient.Pages
             builder.AddAttribute(8, "Width", "300px");
             builder.AddAttribute(9, "ChildContent", (RenderFragment)(paperBuilder =>
             {
-                paperBuilder.OpenComponent<MudList>(10);
+                paperBuilder.OpenComponent<MudList<string>>(10);
                 paperBuilder.AddAttribute(11, "ChildContent", (RenderFragment)(listBuilder =>
                 {
                     // Runs before OnInitializedAsync finishes as well, so the list must already be
                     // non-null when the first render happens.
                     foreach (var myitems in MYNotesList)
                     {
-                        listBuilder.OpenComponent<MudListItem>(12);
+                        listBuilder.OpenComponent<MudListItem<string>>(12);
                         listBuilder.AddAttribute(13, "ChildContent", (RenderFragment)(itemBuilder =>
                         {
                             itemBuilder.OpenComponent<MudPaper>(14);

@@ -29,7 +29,7 @@ namespace SharedClient.Pages
         /// </summary>
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            builder.OpenComponent<MudChip>(0);
+            builder.OpenComponent<MudChip<string>>(0);
             builder.AddAttribute(1, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M20 11H7.83l5.59-5.59L12 4l-8 8 8 8 1.41-1.41L7.83 13H20v-2z\"/>");
             builder.AddAttribute(2, "IconColor", Color.Dark);
             builder.AddAttribute(3, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, BackTapped));
@@ -40,14 +40,14 @@ namespace SharedClient.Pages
             builder.AddAttribute(8, "Width", "300px");
             builder.AddAttribute(9, "ChildContent", (RenderFragment)(paperBuilder =>
             {
-                paperBuilder.OpenComponent<MudList>(10);
+                paperBuilder.OpenComponent<MudList<string>>(10);
                 paperBuilder.AddAttribute(11, "ChildContent", (RenderFragment)(listBuilder =>
                 {
                     // Enumerated on the first render as well, so it is set non-null before the
                     // await.
                     foreach (var items in MYTrimesterList)
                     {
-                        listBuilder.OpenComponent<MudListItem>(12);
+                        listBuilder.OpenComponent<MudListItem<string>>(12);
                         // Each item's click passes that item's own id; foreach gives each pass a
                         // fresh variable.
                         listBuilder.AddAttribute(13, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => ListTapped(items.id)));
