@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using Bunit;
 using Client;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.DependencyInjection;
 using MudBlazor.Services;
 using SharedClient;
@@ -45,7 +46,7 @@ namespace Client.Tests
         public async Task DisposeAsync() => await ctx.DisposeAsync();
 
         [Fact]
-        public void YearList_InTheShell_TapStoresYearAndOpensItsTerms()
+        public async Task YearList_InTheShell_TapStoresYearAndOpensItsTerms()
         {
             var main = ctx.Render<Main>();
 
@@ -54,7 +55,7 @@ namespace Client.Tests
             var links = main.FindAll(".sidebar a").Select(a => (a.TextContent.Trim(), a.GetAttribute("href")));
             Assert.Equal(new[] { ("Dashboard", "/"), ("About", "http://notes-author.example/notes-owner-mba-solutions/") }, links);
 
-            Tap(main, "Second Year");
+            await Tap(main, "Second Year");
 
             Assert.Equal("http://localhost/trimester/2", nav.Uri);
             Assert.Equal(2, AppConstants.SelectedYear);
@@ -62,49 +63,51 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void TermPage_TapStoresTermAndOpensItsSubjects_BackGoesHome()
+        public async Task TermPage_TapStoresTermAndOpensItsSubjects_BackGoesHome()
         {
             AppConstants.SelectedYear = 1;
             nav.NavigateTo("/trimester/1");
             var main = ctx.Render<Main>();
             main.WaitForAssertion(() => Assert.Equal(new[] { "Trimester I", "Trimester II" }, Cards(main)));
 
-            Tap(main, "Trimester II");
+            await Tap(main, "Trimester II");
 
             Assert.Equal("http://localhost/Subject/2", nav.Uri);
             Assert.Equal(2, AppConstants.SelectedTrimester);
             main.WaitForAssertion(() => Assert.Equal(new[] { "Marketing Management", "Financial Management" }, Cards(main)));
 
             nav.NavigateTo("/trimester/1");
-            main.WaitForAssertion(() => Assert.Equal(2, Cards(main).Length));
-            Back(main);
+            main.WaitForAssertion(() => Assert.Equal(new[] { "Trimester I", "Trimester II" }, Cards(main)));
+            await Back(main);
 
             Assert.Equal("http://localhost/", nav.Uri);
             main.WaitForAssertion(() => Assert.Equal(new[] { "First Year", "Second Year" }, Cards(main)));
         }
 
         [Fact]
-        public void SubjectPage_ListsTheStoredYearsSubjects_TapOpensNotes_BackGoesToTheStoredYear()
+        public async Task SubjectPage_ListsTheStoredYearsSubjects_TapOpensNotes_BackGoesToTheStoredYear()
         {
             AppConstants.SelectedYear = 1;
+            AppConstants.SelectedTrimester = 2;
             nav.NavigateTo("/Subject/2");
             var main = ctx.Render<Main>();
             main.WaitForAssertion(() => Assert.Equal(new[] { "Marketing Management", "Financial Management" }, Cards(main)));
 
-            Tap(main, "Financial Management");
+            await Tap(main, "Financial Management");
 
             Assert.Equal("http://localhost/Notes/4", nav.Uri);
             Assert.Equal(4, AppConstants.SelectedSubject);
+            main.WaitForAssertion(() => Assert.Equal(new[] { "Capital Budgeting" }, Cards(main)));
 
             nav.NavigateTo("/Subject/2");
-            main.WaitForAssertion(() => Assert.Equal(2, Cards(main).Length));
-            Back(main);
+            main.WaitForAssertion(() => Assert.Equal(new[] { "Marketing Management", "Financial Management" }, Cards(main)));
+            await Back(main);
 
             Assert.Equal("http://localhost/trimester/1", nav.Uri);
         }
 
         [Fact]
-        public void NotesPage_ListsDownloadLinksOfTheStoredYearAndTerm_BackGoesToTheStoredTerm()
+        public async Task NotesPage_ListsDownloadLinksOfTheStoredYearAndTerm_BackGoesToTheStoredTerm()
         {
             AppConstants.SelectedYear = 1;
             AppConstants.SelectedTrimester = 1;
@@ -116,7 +119,7 @@ namespace Client.Tests
             Assert.Equal(new[] { NotesService + "files/3.txt", NotesService + "files/8.txt" }, links.Select(a => a.GetAttribute("href")));
             Assert.All(links, a => Assert.True(a.HasAttribute("download")));
 
-            Back(main);
+            await Back(main);
 
             Assert.Equal("http://localhost/Subject/1", nav.Uri);
         }
@@ -140,14 +143,14 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void TrimesterComponent_ListsTheStoredYearsTerms_TapOpensThatTermsSubjects()
+        public async Task TrimesterComponent_ListsTheStoredYearsTerms_TapOpensThatTermsSubjects()
         {
             AppConstants.SelectedYear = 2;
             var terms = ctx.Render<TrimesterComponent>();
             terms.WaitForAssertion(() => Assert.Equal(2, terms.FindAll(".mud-list-item").Count));
             Assert.Equal(new[] { "Trimester IV", "Trimester V" }, terms.FindAll(".mud-list-item").Select(e => e.TextContent.Trim()));
 
-            terms.FindAll(".mud-list-item").Single(e => e.TextContent.Contains("Trimester V")).Click();
+            await terms.FindAll(".mud-list-item").Single(e => e.TextContent.Contains("Trimester V")).ClickAsync(new MouseEventArgs());
 
             Assert.Equal("http://localhost/Subject/4", nav.Uri);
             Assert.Equal(4, AppConstants.SelectedTrimester);
@@ -178,7 +181,7 @@ namespace Client.Tests
         private void RendersEmptyAt<TPage>(IRenderedComponent<Main> main, string address) where TPage : IComponent
         {
             nav.NavigateTo(address);
-            var page = main.FindComponent<TPage>();
+            var page = main.WaitForComponent<TPage>();
             // The second render comes when the page's fetch has ended.
             page.WaitForState(() => page.RenderCount > 1);
             Assert.Empty(Cards(main));
@@ -188,10 +191,11 @@ namespace Client.Tests
         private static string[] Cards(IRenderedComponent<Main> main) =>
             main.FindAll("main article .mud-list-item").Select(e => e.TextContent.Trim()).ToArray();
 
-        private static void Tap(IRenderedComponent<Main> main, string card) =>
-            main.FindAll("main article .mud-list-item").Single(e => e.TextContent.Trim() == card).Click();
+        // Each tap waits for its handler, which may be queued behind a page's fetch.
+        private static Task Tap(IRenderedComponent<Main> main, string card) =>
+            main.FindAll("main article .mud-list-item").Single(e => e.TextContent.Trim() == card).ClickAsync(new MouseEventArgs());
 
-        private static void Back(IRenderedComponent<Main> main) => main.Find("main article .mud-chip").Click();
+        private static Task Back(IRenderedComponent<Main> main) => main.Find("main article .mud-chip").ClickAsync(new MouseEventArgs());
 
         private static int FreePort()
         {
