@@ -19,12 +19,12 @@ namespace ClientHost
                 + "<link href=\"_content/SharedClient/MainLayout.css\" rel=\"stylesheet\"></head>");
             builder.OpenElement(3, "body");
             // MudBlazor's theme: the palette and typography variables its components are styled by.
-            builder.OpenComponent<MudThemeProvider>(6);
+            builder.OpenComponent<MudThemeProvider>(4);
             builder.CloseComponent();
-            builder.OpenComponent<Main>(4);
+            builder.OpenComponent<Main>(5);
             builder.AddComponentRenderMode(new InteractiveServerRenderMode(prerender: false));
             builder.CloseComponent();
-            builder.AddMarkupContent(5, "<script src=\"_content/MudBlazor/MudBlazor.min.js\"></script>"
+            builder.AddMarkupContent(6, "<script src=\"_content/MudBlazor/MudBlazor.min.js\"></script>"
                 + "<script src=\"_framework/blazor.web.js\"></script>");
             builder.CloseElement();
             builder.CloseElement();
