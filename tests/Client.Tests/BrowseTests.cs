@@ -147,10 +147,9 @@ namespace Client.Tests
         {
             AppConstants.SelectedYear = 2;
             var terms = ctx.Render<TrimesterComponent>();
-            terms.WaitForAssertion(() => Assert.Equal(2, terms.FindAll(".mud-list-item").Count));
-            Assert.Equal(new[] { "Trimester IV", "Trimester V" }, terms.FindAll(".mud-list-item").Select(e => e.TextContent.Trim()));
+            terms.WaitForAssertion(() => Assert.Equal(new[] { "Trimester IV", "Trimester V" }, terms.FindAll(".mud-list-item").Select(e => e.TextContent.Trim())));
 
-            await terms.FindAll(".mud-list-item").Single(e => e.TextContent.Contains("Trimester V")).ClickAsync(new MouseEventArgs());
+            await terms.FindAll(".mud-list-item")[1].ClickAsync(new MouseEventArgs());
 
             Assert.Equal("http://localhost/Subject/4", nav.Uri);
             Assert.Equal(4, AppConstants.SelectedTrimester);
