@@ -181,8 +181,9 @@ namespace Client.Tests
         {
             nav.NavigateTo(address);
             var page = main.WaitForComponent<TPage>();
-            // The second render comes when the page's fetch has ended.
-            page.WaitForState(() => page.RenderCount > 1);
+            // A fetch that fails later renders the page a second time; one refused at once has ended
+            // before the first render, and no second one comes. On loopback either takes milliseconds.
+            SpinWait.SpinUntil(() => page.RenderCount > 1, TimeSpan.FromSeconds(2));
             Assert.Empty(Cards(main));
             Assert.NotNull(main.Find(".sidebar"));
         }
