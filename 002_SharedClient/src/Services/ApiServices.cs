@@ -8,16 +8,16 @@ using SharedClient.Constants;
 namespace SharedClient.Services
 {
     /// <summary>
-    /// Thin GET wrapper; each page creates its own instance and so its own HttpClient.
+    /// Thin GET wrapper; each page creates its own instance, and all instances share one HttpClient.
     /// </summary>
     public class ApiServices
     {
 
-        private HttpClient httpClient;
+        private static HttpClient httpClient;
 
         public ApiServices()
         {
-            httpClient = new HttpClient();
+            httpClient ??= new HttpClient();
         }
         /// <summary>
         /// methodName is appended to BaseAddress as it is, so it must carry its own query string.
@@ -27,7 +27,7 @@ namespace SharedClient.Services
             try
             {
                 var uri = new Uri(string.Format("{0}{1}", AppConstants.BaseAddress, methodName));
-                var response = await this.httpClient.GetAsync(uri);
+                using var response = await httpClient.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {
                     var content = await response.Content.ReadAsStringAsync();
