@@ -30,7 +30,7 @@ namespace SharedClient.Pages
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             builder.OpenComponent<MudChip<string>>(0);
-            builder.AddAttribute(1, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M20 11H7.83l5.59-5.59L12 4l-8 8 8 8 1.41-1.41L7.83 13H20v-2z\"/>");
+            builder.AddAttribute(1, "Icon", Icons.Material.Filled.ArrowBack);
             builder.AddAttribute(2, "IconColor", Color.Dark);
             builder.AddAttribute(3, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, BackTapped));
             builder.AddAttribute(4, "ChildContent", (RenderFragment)(chipBuilder => chipBuilder.AddContent(5, "Back")));

@@ -60,8 +60,8 @@ namespace SharedClient.Shared
         }
 
         /// <summary>
-        /// Adds a divider, a Dashboard link to the app root and an external About link. Icons are
-        /// raw SVG path markup.
+        /// Adds a divider, a Dashboard link to the app root and an external About link. The icons
+        /// are MudBlazor's Material icons, which are SVG path markup.
         /// </summary>
         private static void BuildNavLinks(RenderTreeBuilder builder)
         {
@@ -72,7 +72,7 @@ namespace SharedClient.Shared
             builder.OpenComponent<MudNavLink>(18);
             // "/" is matched by the nav link to highlight Dashboard on the home route.
             builder.AddAttribute(19, "Href", "/");
-            builder.AddAttribute(20, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M3 13h8V3H3v10zm0 8h8v-6H3v6zm10 0h8V11h-8v10zm0-18v6h8V3h-8z\"/>");
+            builder.AddAttribute(20, "Icon", Icons.Material.Filled.Dashboard);
             builder.AddAttribute(21, "ChildContent", (RenderFragment)(linkBuilder => linkBuilder.AddContent(22, "Dashboard")));
             builder.CloseComponent();
             builder.AddMarkupContent(23, "\r\n                ");
@@ -80,7 +80,7 @@ namespace SharedClient.Shared
             // This is an absolute external URL, so navigation leaves the app rather than using
             // client routing.
             builder.AddAttribute(25, "Href", "http://notes-author.example/notes-owner-mba-solutions/");
-            builder.AddAttribute(26, "Icon", "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M2 20h20v-4H2v4zm2-3h2v2H4v-2zM2 4v4h20V4H2zm4 3H4V5h2v2zm-4 7h20v-4H2v4zm2-3h2v2H4v-2z\"/>");
+            builder.AddAttribute(26, "Icon", Icons.Material.Filled.Storage);
             builder.AddAttribute(27, "ChildContent", (RenderFragment)(linkBuilder => linkBuilder.AddContent(28, "About")));
             builder.CloseComponent();
         }
