@@ -67,8 +67,8 @@ namespace SharedClient
             builder.OpenComponent<MudImage>(11);
             builder.AddAttribute(12, "Fluid", true);
             builder.AddAttribute(13, "Src", "./_content/SharedClient/background.png");
-            builder.AddAttribute(14, "Width", (int?)200);
-            builder.AddAttribute(15, "Height", (int?)200);
+            builder.AddAttribute(14, "Width", 200);
+            builder.AddAttribute(15, "Height", 200);
             builder.AddAttribute(16, "Alt", "Swedish Farm House");
             builder.AddAttribute(17, "Class", "rounded-lg");
             builder.CloseComponent();

@@ -84,8 +84,8 @@ namespace SharedClient
                 contentBuilder.AddAttribute(21, "ChildContent", (RenderFragment)(imageBuilder =>
                 {
                     imageBuilder.OpenComponent<MudImage>(22);
-                    imageBuilder.AddAttribute(23, "Width", (int?)150);
-                    imageBuilder.AddAttribute(24, "Height", (int?)80);
+                    imageBuilder.AddAttribute(23, "Width", 150);
+                    imageBuilder.AddAttribute(24, "Height", 80);
                     imageBuilder.AddAttribute(25, "Elevation", 25);
                     imageBuilder.AddAttribute(26, "Class", "rounded-lg ma-20");
                     imageBuilder.AddAttribute(27, "Fluid", true);

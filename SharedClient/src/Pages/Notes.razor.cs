@@ -70,8 +70,8 @@ namespace SharedClient.Pages
                                 cardBuilder.AddAttribute(25, "ChildContent", (RenderFragment)(imageBuilder =>
                                 {
                                     imageBuilder.OpenComponent<MudImage>(26);
-                                    imageBuilder.AddAttribute(27, "Width", (int?)150);
-                                    imageBuilder.AddAttribute(28, "Height", (int?)80);
+                                    imageBuilder.AddAttribute(27, "Width", 150);
+                                    imageBuilder.AddAttribute(28, "Height", 80);
                                     imageBuilder.AddAttribute(29, "Elevation", 25);
                                     imageBuilder.AddAttribute(30, "Class", "rounded-lg ma-20");
                                     imageBuilder.AddAttribute(31, "Fluid", true);

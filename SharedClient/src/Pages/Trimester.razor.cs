@@ -68,8 +68,8 @@ namespace SharedClient.Pages
                                 cardBuilder.AddAttribute(26, "ChildContent", (RenderFragment)(imageBuilder =>
                                 {
                                     imageBuilder.OpenComponent<MudImage>(27);
-                                    imageBuilder.AddAttribute(28, "Width", (int?)150);
-                                    imageBuilder.AddAttribute(29, "Height", (int?)80);
+                                    imageBuilder.AddAttribute(28, "Width", 150);
+                                    imageBuilder.AddAttribute(29, "Height", 80);
                                     imageBuilder.AddAttribute(30, "Elevation", 25);
                                     imageBuilder.AddAttribute(31, "Class", "rounded-lg ma-20");
                                     imageBuilder.AddAttribute(32, "Fluid", true);
